@@ -1,0 +1,9 @@
+namespace Othello.Main.Enum
+{
+    public enum CellStateEnum
+    {
+        Empty,
+        White,
+        Black
+    }
+}

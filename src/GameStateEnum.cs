@@ -1,0 +1,10 @@
+namespace Othello.Main.Enum
+{
+    public enum GameStateEnum
+    {
+        WaitingPlayerPlay,
+        WaitingPlayerConfirm,
+        WaitingDevice,
+        GameOver
+    }
+}
