@@ -9,7 +9,7 @@ namespace Othello.Main.ViewModel
     public class BoardViewModel : ViewModelBase
     {
         bool isAnimating;
-        List<int> flips;
+        List<int> lastFlips;
 
         public BoardViewModel(ICommand cellTappedCommand)
         {
@@ -30,8 +30,7 @@ namespace Othello.Main.ViewModel
 
         public bool IsAnimating { get => isAnimating; set => Set(ref isAnimating, value); }
 
-        public static CellStateEnum Other(CellStateEnum color) =>
-            color == Black ? White : Black;
+        public static CellStateEnum Other(CellStateEnum color) => color == Black ? White : Black;
 
         public int Count(CellStateEnum color) => Discs.Count(disc => disc.InUse && disc.DiscColor == color);
 
@@ -66,16 +65,16 @@ namespace Othello.Main.ViewModel
 
         public void Play(CellViewModel cell, CellStateEnum color)
         {
-            flips = Flips(cell, color);
+            lastFlips = Flips(cell, color);
             cell.Disc.Put(color);
-            foreach (var index in flips)
+            foreach (var index in lastFlips)
                 Discs[index].DiscColor = color;
         }
 
         public void Undo(CellViewModel cell)
         {
             cell.Disc.InUse = false;
-            foreach (var index in flips)
+            foreach (var index in lastFlips)
                 Discs[index].DiscColor = Other(Discs[index].DiscColor);
         }
 
