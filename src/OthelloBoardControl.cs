@@ -50,7 +50,8 @@ namespace Othello.Main.Control
             foreach (var item in DiscItemsSource ?? new object[0])
             {
                 var disc = new DiscView { BindingContext = item };
-                disc.PropertyChanged += (sender, e) => IsAnimating = grid.Children.OfType<DiscView>().Any(view => view.IsTurning);
+                disc.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(DiscView.IsTurning))
+                    IsAnimating = grid.Children.OfType<DiscView>().Any(view => view.IsTurning); };
                 index = grid.Children.IndexOf(grid.Children.First(cell => (cell as CellView)?.Disc == item));
                 grid.Children.Add(disc, index % 8, index / 8);
             }
